@@ -117,6 +117,7 @@ namespace SxDiag
             {
                 // INI file where program and connection settings are taken
                 bool bSuppressDefault = false;
+                string strIniArg = null;
 
                 m_ParentWin = new ParentWin();
                 m_SplashWin = new ParentWin();
@@ -126,13 +127,13 @@ namespace SxDiag
                     string cmdLineArg = strArg.ToLower();
 
                     // An argument ending in ".ini" or holding a backslash is taken as an INI path
-                    // and stops the default parameter file from being used. Only args[0] is opened
-                    // later, so the path must come first.
+                    // and stops the default parameter file from being used.
                     if (cmdLineArg.EndsWith(".ini")
                         || cmdLineArg.IndexOf('\\') != -1)
                     {
                         // something resembling INI file name
                         bSuppressDefault = true;
+                        strIniArg = strArg;
 
                         continue;
                     }
@@ -197,9 +198,8 @@ namespace SxDiag
                 IniFile iniSxIniFile = null;
                 if (bSuppressDefault)
                 {
-                    // The INI path is taken from args[0], not from the argument that matched, so
-                    // an INI argument in any other position opens args[0] instead.
-                    iniSxIniFile = new IniFile(args[0]);
+                    // The INI path is the argument that matched, as given.
+                    iniSxIniFile = new IniFile(strIniArg);
                 }
                 else
                 {
@@ -1000,10 +1000,10 @@ namespace SxDiag
                 return false;
             }
 
-            // Heavy and light failure pointers sit at word 0, bits 2 and 4 of the status data, the
+            // Heavy and light failure pointers sit at word 0, bits 2 and 3 of the status data, the
             // same bits tested as 0x04 and 0x08 after the trace.
             RasAddr hptr = new RasAddr(0, 2);
-            RasAddr lptr = new RasAddr(0, 4);
+            RasAddr lptr = new RasAddr(0, 3);
             m_SMTracer = new SMTracer(m_SMDataArray, hptr, lptr);
 
             strWarn = null;
@@ -1164,10 +1164,9 @@ namespace SxDiag
                     m_enLoaderMode);
                 if (ret == HFFormatterFactory.FormatError.NoMessageDefinition)
                 {
-                    // This uses the "??ID,param" form, but it goes to MessageBox as it is, without
-                    // FormatMSG.
+                    // This uses the "??ID,param" form, formatted through FormatMSG.
                     strWarn = "??ERR_NO_MESSAGE_DEF,0x" + hfusarr[0].ToString("X4");
-                    MessageBox.Show(this, strWarn, this.Text);
+                    MessageBox.Show(this, FormatMSG(strWarn), this.Text);
                     bRtn = false;
                 }
 

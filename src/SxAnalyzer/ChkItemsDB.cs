@@ -15,32 +15,12 @@ namespace SxAnalyzer
 
         public bool LoadChkItemsDB(string strPath, ref string strWarn)
         {
-            List<string[]> lines = null;
-            if (!RasFiles.ReadDBLines(strPath, out lines, ref strWarn))
-            {
-                return false;
-            }
-            m_Items.Clear();
-            foreach (string[] strFields in lines)
-            {
-                m_Items[int.Parse(strFields[0])] = strFields[1].Split(',');
-            }
-            return true;
+            return RasFiles.ReadDBTable(strPath, m_Items, f => int.Parse(f[0]), f => f[1].Split(','), ref strWarn);
         }
 
         public bool LoadItemsDefsDB(string strPath, ref string strWarn)
         {
-            List<string[]> lines = null;
-            if (!RasFiles.ReadDBLines(strPath, out lines, ref strWarn))
-            {
-                return false;
-            }
-            m_ItemDefs.Clear();
-            foreach (string[] strFields in lines)
-            {
-                m_ItemDefs[strFields[0].Trim()] = strFields[1];
-            }
-            return true;
+            return RasFiles.ReadDBTable(strPath, m_ItemDefs, f => f[0].Trim(), f => f[1], ref strWarn);
         }
 
         //===================================================================================

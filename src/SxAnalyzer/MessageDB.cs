@@ -13,17 +13,7 @@ namespace SxAnalyzer
 
         public bool LoadMessageDB(string strPath, ref string strWarn)
         {
-            List<string[]> lines = null;
-            if (!RasFiles.ReadDBLines(strPath, out lines, ref strWarn))
-            {
-                return false;
-            }
-            m_Messages.Clear();
-            foreach (string[] strFields in lines)
-            {
-                m_Messages[int.Parse(strFields[0])] = strFields[1];
-            }
-            return true;
+            return RasFiles.ReadDBTable(strPath, m_Messages, f => int.Parse(f[0]), f => f[1], ref strWarn);
         }
 
         internal bool GetMessage(int iID, out string strMessage)

@@ -45,19 +45,14 @@ namespace SxAnalyzer
         //===================================================================================
         public bool LoadDictionary(string strPath, ref string strWarn)
         {
-            List<string[]> lines = null;
-            if (!RasFiles.ReadDBLines(strPath, out lines, ref strWarn))
-            {
-                return false;
-            }
-            m_Dictionary.Clear();
-            foreach (string[] strFields in lines)
-            {
-                string[] strAddr = strFields[0].Split('-');
-                RasAddr addr = new RasAddr(int.Parse(strAddr[0]), int.Parse(strAddr[1]));
-                m_Dictionary[addr.Address] = strFields;
-            }
-            return true;
+            return RasFiles.ReadDBTable(strPath, m_Dictionary, f => ParseAddress(f[0]), f => f, ref strWarn);
+        }
+
+        // "word-bit" -> word * 16 + bit
+        private static int ParseAddress(string strWordBit)
+        {
+            string[] strAddr = strWordBit.Split('-');
+            return new RasAddr(int.Parse(strAddr[0]), int.Parse(strAddr[1])).Address;
         }
 
         //===================================================================================

@@ -56,7 +56,7 @@ namespace SxHFF
             }
             catch (Exception ex)
             {
-                strWarn = (strWarn != null) ? String.Format(strWarn, strPath) : ex.Message;
+                strWarn = RasFiles.FormatWarn(strWarn, strPath, ex);
                 return false;
             }
         }

@@ -95,9 +95,15 @@ namespace SxRas
             }
             catch (Exception ex)
             {
-                strWarn = (strWarn != null) ? String.Format(strWarn, strPath) : ex.Message;
+                strWarn = FormatWarn(strWarn, strPath, ex);
                 return false;
             }
+        }
+
+        // the caller's "no such file" text with the path as {0}, else the error's own message
+        internal static string FormatWarn(string strWarn, string strPath, Exception ex)
+        {
+            return (strWarn != null) ? String.Format(strWarn, strPath) : ex.Message;
         }
 
         private static bool WriteWords(string strPath, ushort[] data, ref string strMSG)
@@ -123,7 +129,7 @@ namespace SxRas
         //===================================================================================
         // DB ファイルの読み込み (タブ区切り、';' で始まる行はコメント)
         //===================================================================================
-        public static bool ReadDBLines(string strPath, out List<string[]> lines, ref string strWarn)
+        internal static bool ReadDBLines(string strPath, out List<string[]> lines, ref string strWarn)
         {
             lines = new List<string[]>();
             try
@@ -140,9 +146,26 @@ namespace SxRas
             }
             catch (Exception ex)
             {
-                strWarn = (strWarn != null) ? String.Format(strWarn, strPath) : ex.Message;
+                strWarn = FormatWarn(strWarn, strPath, ex);
                 return false;
             }
+        }
+
+        // a DB read into a table, one entry a line, replacing what the table held
+        internal static bool ReadDBTable<TKey, TValue>(string strPath, Dictionary<TKey, TValue> table,
+            Func<string[], TKey> key, Func<string[], TValue> value, ref string strWarn)
+        {
+            List<string[]> lines = null;
+            if (!ReadDBLines(strPath, out lines, ref strWarn))
+            {
+                return false;
+            }
+            table.Clear();
+            foreach (string[] strFields in lines)
+            {
+                table[key(strFields)] = value(strFields);
+            }
+            return true;
         }
 
         //===================================================================================

@@ -113,8 +113,7 @@ namespace SxAnalyzer
             messages = new List<FailureMessage>();
             for (int iStation = 0; iStation < data.Length * 16; iStation++)
             {
-                RasAddr addr = new RasAddr(iStation);
-                if ((data[addr.WordOffset] & (1 << addr.Bit)) != 0)
+                if (new RasAddr(iStation).IsSetIn(data))
                 {
                     messages.Add(new FailureMessage(String.Format(strText, iStation),
                         m_Tracer.CurrentID, bHeavy));

@@ -125,15 +125,9 @@ namespace SxAnalyzer
             return iResult;
         }
 
-        private bool IsSet(int iAddress)
-        {
-            RasAddr addr = new RasAddr(iAddress);
-            return addr.WordOffset < m_usData.Length && (m_usData[addr.WordOffset] & (1 << addr.Bit)) != 0;
-        }
-
         private void Visit(int iAddress, bool bHeavy)
         {
-            if (!IsSet(iAddress))
+            if (!new RasAddr(iAddress).IsSetIn(m_usData))
             {
                 return;
             }

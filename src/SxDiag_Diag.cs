@@ -210,12 +210,10 @@ namespace SxDiag
                 {
                     if (iniSxIniFile.Read("Communication", "Parameter", out strContents))
                     {
-                        strContents.Trim();
+                        strContents = strContents.Trim();
                         // The Parameter value is space-separated, and its last word is the
                         // timeout. "V24COM COM 1 0 38400 8 1 2 3000" gives the connect string
-                        // "V24COM COM 1 0 38400 8 1 2" and a timeout of 3000. The Trim result is
-                        // not assigned, so a trailing space leaves an empty last word and
-                        // int.Parse throws.
+                        // "V24COM COM 1 0 38400 8 1 2" and a timeout of 3000.
                         string[] strWords = strContents.Split(' ');
                         m_strConnectConfig = string.Join(" ", strWords, 0, strWords.Length - 1);
                         string strTimeout = strWords[strWords.Length - 1];
@@ -320,9 +318,8 @@ namespace SxDiag
 
         private void SxDiag_Shown(object sender, EventArgs e)
         {
-            // Seconds is the seconds part of the TimeSpan (0-59), not the total, so a startup of
-            // 63 seconds counts as 3 and takes the 50 ms path.
-            if (DateTime.Now.Subtract(m_dtStart).Seconds > 3)
+            // A startup of more than 3 seconds in all waits 2 s before the first connect.
+            if (DateTime.Now.Subtract(m_dtStart).TotalSeconds > 3)
             {
                 // The first connect and analysis run from timHide_Tick, so the shown form can
                 // paint before the blocking serial work starts.
@@ -466,7 +463,12 @@ namespace SxDiag
         private void lstFailure_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Failure list items are always FailureMessage, because Diagnose adds only that type.
+            // Nothing is selected while Diagnose clears the list.
             FailureMessage fm = (FailureMessage)lstFailure.SelectedItem;
+            if (fm == null)
+            {
+                return;
+            }
 
             List<ChkItem> lcitems = null;
 

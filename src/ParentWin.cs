@@ -132,7 +132,7 @@ namespace SxDiag
 
             // Disabling the parent blocks its input while the dialog is open; Enable must be
             // called afterwards to restore it.
-            int iRet = EnableWindow(m_ihWnd, 0);
+            EnableWindow(m_ihWnd, 0);
         }
 
 
@@ -147,7 +147,7 @@ namespace SxDiag
                 return;
             }
 
-            int iRet = EnableWindow(m_ihWnd, 0x01);     // 0x01=有効
+            EnableWindow(m_ihWnd, 0x01);     // 0x01=有効
         }
 
         //===================================================================================
@@ -162,7 +162,7 @@ namespace SxDiag
             }
 
             // A command of 0 hides the window; it stays hidden until shown again by other means.
-            int iRet = ShowWindow(m_ihWnd, 0);          // 0=非表示
+            ShowWindow(m_ihWnd, 0);          // 0=非表示
         }
 
         //===================================================================================

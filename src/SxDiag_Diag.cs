@@ -491,8 +491,6 @@ namespace SxDiag
             astrNodeTexts[0] = r_strTnRoot;
             astrNodeTexts[1] = r_strTnOptionBus;
 
-            bool bHexNotif = (m_enLoaderMode == HFFormatterFactory.LoaderDisplayMode.Hexaedecimal);
-
             // to clear out
             lblConfigNA.Text = lblSysDefNA.Text = lblActualNA.Text = "";
             lblConfigNA.Visible = lblSysDefNA.Visible = lblActualNA.Visible = false;
@@ -1020,14 +1018,13 @@ namespace SxDiag
             lstFailure.Items.Clear();
             lstFailure.DisplayMember = "Message";
 
-            bool bTraceEnd = true;
             bool bDiscovered = false;
             int iResult = 0;
 
             // The Trace result means: negative is a word/bit address with no dictionary entry
             // (reported, then tracing goes on), zero ends the trace, and positive is a failure to
             // analyze. bDiscovered tells Trace whether one was already handled.
-            while (bTraceEnd)
+            while (true)
             {
                 iResult = m_SMTracer.Trace(bDiscovered);
                 if (iResult < 0)
@@ -1158,7 +1155,6 @@ namespace SxDiag
 
             // One timestamp is kept per history slot (0-3). The report is reformatted only when
             // the RAS#28 time changes or a redraw is forced.
-            DateTime dtCur = m_dtHF[m_iHistory];
             if (m_dtHF[m_iHistory] != dtNew || bRedraw)
             {
                 m_dtHF[m_iHistory] = dtNew;

@@ -608,7 +608,7 @@ namespace SxDiag
 
             string strMSG = null;
             int iError = 0;
-            ushort[] uiDataArray;
+            ushort[] usDataArray;
 
             //Initialize DCI
             if (!m_Dci.Initialize(out iError))
@@ -632,31 +632,31 @@ namespace SxDiag
             }
 
             // RAS #01
-            uiDataArray = null;
-            if (!m_Dci.ReadRAS(0x01, 0, out uiDataArray, out iError))
+            usDataArray = null;
+            if (!m_Dci.ReadRAS(0x01, 0, out usDataArray, out iError))
             {
                 strMSG = String.Format(this.r_strErrCommFailed, (iError.ToString() + "(RAS01)"));
                 MessageBox.Show(this, strMSG, this.Text);
                 return false;
             }
-            if (!m_RasFiles.WriteRASFile(0x01, 0, uiDataArray, ref strMSG))
+            if (!m_RasFiles.WriteRASFile(0x01, 0, usDataArray, ref strMSG))
             {
                 MessageBox.Show(this, strMSG, this.Text);
                 return false;
             }
 
             // valid medium focus 
-            m_mtCpuOnFocus = new ModuleType(uiDataArray[0]);     //cpu type information stored in RAS#01
+            m_mtCpuOnFocus = new ModuleType(usDataArray[0]);     //cpu type information stored in RAS#01
             m_Dci.CpuType = m_mtCpuOnFocus.CPUType;              //sets cpu type to local variables
 
             // RAS #20
-            if (!m_Dci.ReadRAS(0x20, 0, out uiDataArray, out iError))
+            if (!m_Dci.ReadRAS(0x20, 0, out usDataArray, out iError))
             {
                 strMSG = String.Format(this.r_strErrCommFailed, (iError.ToString() + "(RAS20)"));
                 MessageBox.Show(this, strMSG, this.Text);
                 return false;
             }
-            if (!m_RasFiles.WriteRASFile(0x20, 0, uiDataArray, ref strMSG))
+            if (!m_RasFiles.WriteRASFile(0x20, 0, usDataArray, ref strMSG))
             {
                 MessageBox.Show(this, strMSG, this.Text);
                 return false;
@@ -665,53 +665,53 @@ namespace SxDiag
             // Bit 0x08 of word 2 in RAS#20 flags a bus error. When it is set, the actual
             // configuration is neither read nor written, and the previous CONFIG 0 file is left as
             // it is.
-            m_bSxBusErr = (uiDataArray[2] & 0x08) != 0;
+            m_bSxBusErr = (usDataArray[2] & 0x08) != 0;
             m_bNoConfigActual = m_bSxBusErr;
 
             // RAS #2C
-            if (!m_Dci.ReadRAS(0x2C, 0, out uiDataArray, out iError))
+            if (!m_Dci.ReadRAS(0x2C, 0, out usDataArray, out iError))
             {
                 strMSG = String.Format(this.r_strErrCommFailed, (iError.ToString() + "(RAS2C)"));
                 MessageBox.Show(this, strMSG, this.Text);
                 return false;
             }
 
-            if (!m_RasFiles.WriteRASFile(0x2C, 0, uiDataArray, ref strMSG))
+            if (!m_RasFiles.WriteRASFile(0x2C, 0, usDataArray, ref strMSG))
             {
                 MessageBox.Show(this, strMSG, this.Text);
                 return false;
             }
 
             // RAS #2D
-            if (!m_Dci.ReadRAS(0x2D, 0, out uiDataArray, out iError))
+            if (!m_Dci.ReadRAS(0x2D, 0, out usDataArray, out iError))
             {
                 strMSG = String.Format(this.r_strErrCommFailed, (iError.ToString() + "(RAS2D)"));
                 MessageBox.Show(this, strMSG, this.Text);
                 return false;
             }
 
-            if (!m_RasFiles.WriteRASFile(0x2D, 0, uiDataArray, ref strMSG))
+            if (!m_RasFiles.WriteRASFile(0x2D, 0, usDataArray, ref strMSG))
             {
                 MessageBox.Show(this, strMSG, this.Text);
                 return false;
             }            
 
             // RAS #21
-            if (!m_Dci.ReadRAS(0x21, m_iHistory, out uiDataArray, out iError))
+            if (!m_Dci.ReadRAS(0x21, m_iHistory, out usDataArray, out iError))
             {
                 strMSG = String.Format(this.r_strErrCommFailed, (iError.ToString() + "(RAS21)"));
                 MessageBox.Show(this, strMSG, this.Text);
                 return false;
             }
 
-            if (!m_RasFiles.WriteRASFile(0x21, m_iHistory, uiDataArray, ref strMSG))
+            if (!m_RasFiles.WriteRASFile(0x21, m_iHistory, usDataArray, ref strMSG))
             {
                 MessageBox.Show(this, strMSG, this.Text);
                 return false;
             }
 
             // RAS #28
-            if (!m_Dci.ReadRAS(0x28, m_iHistory, out uiDataArray, out iError))
+            if (!m_Dci.ReadRAS(0x28, m_iHistory, out usDataArray, out iError))
             {
                 strMSG = String.Format(this.r_strErrCommFailed, (iError.ToString() + "(RAS28)"));
                 MessageBox.Show(this, strMSG, this.Text);
@@ -719,7 +719,7 @@ namespace SxDiag
             }
 
             if (!m_RasFiles.WriteRASFile(0x28, m_iHistory,
-                                    uiDataArray, ref strMSG))
+                                    usDataArray, ref strMSG))
             {
                 MessageBox.Show(this, strMSG, this.Text);
                 return false;
@@ -823,17 +823,17 @@ namespace SxDiag
             string strWarn = this.r_strErrNoSuchFile;
             string strMSG = null;
             string[] strParams = null;
-            ushort[] uiWholeData = null, uiConfData = null;
+            ushort[] usWholeData = null, usConfData = null;
 
             //valid medium focus 
-            if (m_RasFiles.ReadRASFile(0x01, 0, out uiWholeData, ref strWarn))
+            if (m_RasFiles.ReadRASFile(0x01, 0, out usWholeData, ref strWarn))
             {
-                m_mtCpuOnFocus = new ModuleType(uiWholeData[0]);    //cpu type information stored in RAS#01
+                m_mtCpuOnFocus = new ModuleType(usWholeData[0]);    //cpu type information stored in RAS#01
             }
 
             // checks configuration 
-            m_RasFiles.ReadCONFIGFile(0, out uiConfData, ref strMSG);
-            if (uiConfData == null)
+            m_RasFiles.ReadCONFIGFile(0, out usConfData, ref strMSG);
+            if (usConfData == null)
             {
                 m_bNoConfigActual = true;
             }
@@ -842,13 +842,13 @@ namespace SxDiag
                 // A 16-word block of all zeros is the placeholder Connect writes when a read
                 // fails, so it counts as no configuration. A block of any other length counts as
                 // present.
-                if (uiConfData.Length == 16)
+                if (usConfData.Length == 16)
                 {
                     m_bNoConfigActual = true;
 
-                    for (int i = 0; i < uiConfData.Length; i++)
+                    for (int i = 0; i < usConfData.Length; i++)
                     {
-                        if (uiConfData[i] != 0)
+                        if (usConfData[i] != 0)
                         {
                             m_bNoConfigActual = false;
                             break;
@@ -857,20 +857,20 @@ namespace SxDiag
                 }
             }
 
-            m_RasFiles.ReadCONFIGFile(1, out uiConfData, ref strMSG);
-            if (uiConfData == null)
+            m_RasFiles.ReadCONFIGFile(1, out usConfData, ref strMSG);
+            if (usConfData == null)
             {
                 m_bNoConfigDef = true;
             }
             else
             {
-                if (uiConfData.Length == 16)
+                if (usConfData.Length == 16)
                 {
                     m_bNoConfigDef = true;
 
-                    for (int i = 0; i < uiConfData.Length; i++)
+                    for (int i = 0; i < usConfData.Length; i++)
                     {
-                        if (uiConfData[i] != 0)
+                        if (usConfData[i] != 0)
                         {
                             m_bNoConfigDef = false;
                             break;
@@ -918,33 +918,33 @@ namespace SxDiag
                 }
             }
 
-            string[] usNodeTextArray = new string[4];
+            string[] astrNodeTexts = new string[4];
             if (m_enLoaderMode == HFFormatterFactory.LoaderDisplayMode.Hexaedecimal)
             {
                 // The first node text is a numeric format string: "X2" for two-digit hex, "D" for
                 // decimal.
-                usNodeTextArray[0] = "X2";
+                astrNodeTexts[0] = "X2";
             }
             else
             {
-                usNodeTextArray[0] = "D";
+                astrNodeTexts[0] = "D";
             }
 
             // SPH200 and SPU200 use the "_U" direct port text; all other CPUs use "_S".
             if ((m_mtCpuOnFocus.CPUType == ModuleType.CpuType.SX_SPH200)
              || (m_mtCpuOnFocus.CPUType == ModuleType.CpuType.SX_SPU200))
             {
-                usNodeTextArray[1] = this.r_strNodeTexts[1];
+                astrNodeTexts[1] = this.r_strNodeTexts[1];
             }
             else
             {
-                usNodeTextArray[1] = this.r_strNodeTexts[0];
+                astrNodeTexts[1] = this.r_strNodeTexts[0];
             }
 
-            usNodeTextArray[2] = this.r_strNodeTexts[2];
-            usNodeTextArray[3] = this.r_strNodeTexts[3];
+            astrNodeTexts[2] = this.r_strNodeTexts[2];
+            astrNodeTexts[3] = this.r_strNodeTexts[3];
 
-            ConfigUtil.SetStaticText(usNodeTextArray);
+            ConfigUtil.SetStaticText(astrNodeTexts);
 
             /* HD Format */
             strWarn = this.r_strErrNoSuchFile;

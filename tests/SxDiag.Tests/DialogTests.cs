@@ -11,7 +11,7 @@ using static SxDiag.Tests.TestUtil;
 
 namespace SxDiag.Tests
 {
-    // the jobs, through the dialog as the program runs them
+    // the dialog's work, as the program runs it
     public class DialogTests
     {
         private static readonly string[] c_strSampleFailures =

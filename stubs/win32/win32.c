@@ -141,7 +141,6 @@ int WritePrivateProfileString(const char *section, const char *key, const char *
         }
         else if (in_section)
         {
-            strcpy(copy, line);
             if (key == NULL)
             {
                 continue;
